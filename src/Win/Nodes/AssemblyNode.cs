@@ -1,0 +1,79 @@
+using Cybelio.Depends4Net.Win.Types;
+
+namespace Cybelio.Depends4Net.Win.Nodes
+{
+    public class AssemblyNode : NamedNode
+    {
+        AssembliesNode assembliesNode;
+        TypesNode typesNode;
+
+        public AssemblyNode()
+        {
+            Initialize();
+        }
+
+        public AssemblyNode(AssemblyData assemblyType)
+            : base(assemblyType)
+        {
+            Initialize();
+        }
+
+        void Initialize( ) 
+        {
+            assembliesNode = new AssembliesNode();
+            Nodes.Add(assembliesNode);
+            typesNode = new TypesNode();
+            Nodes.Add(typesNode);
+
+        }
+
+        public override void BeforeExpand()
+        {
+            assembliesNode.CreateNodesForReferencedAssemblies();
+        }
+
+    }
+
+    public class AssembliesNode : BaseNode
+    {
+        public AssembliesNode()
+            : base("Referenced Assemblies")
+        {
+        }
+
+        public AssemblyNode ParentAssemblyNode
+        {
+            get
+            {
+                return Parent as AssemblyNode;
+            }
+        }
+
+
+        public void CreateNodesForReferencedAssemblies()
+        {
+            if ( ParentAssemblyNode != null)
+            {
+                AssemblyData assemblyData = ParentAssemblyNode.Element as AssemblyData;
+                if (assemblyData != null && this.Nodes.Count == 0)
+                {
+                    var referencedAssemblies = assemblyData.ReferencedAssemblies;
+                    foreach (var assemblyType in referencedAssemblies)
+                    {
+                        AssemblyNode assemblyNode = new AssemblyNode( assemblyType );
+                        Nodes.Add(assemblyNode);
+                    }
+
+                }
+            }
+        }
+    }
+
+    public class TypesNode : BaseNode
+    {
+        public TypesNode()
+            : base("Types")
+        {
+        }
+    }
+}

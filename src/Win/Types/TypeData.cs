@@ -1,0 +1,6 @@
+namespace Cybelio.Depends4Net.Win.Types
+{
+    public class TypeData : NamedData
+    {
+    }
+}

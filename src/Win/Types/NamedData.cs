@@ -22,5 +22,10 @@ namespace Cybelio.Depends4Net.Win.Types
                 }
             }
         }
+
+        public override string ToString()
+        {
+            return name;
+        }
     }
 }

@@ -111,6 +111,20 @@ namespace Cybelio.Depends4Net.Tests
         }
 
         [Fact]
+        public void ExpandingAssemblyNodeShowsTypes()
+        {
+            using (MainForm mainForm = openMainForm(appPath))
+            {
+                TreeNode root = mainForm.assemblyTreeView.Nodes[0];
+                root.Expand();
+                TreeNode types = root.Nodes[1];
+                Assert.Equal("Types", types.Text);
+                Assert.Contains("App.Dog", types.Nodes.Cast<TreeNode>().Select(node => node.Text));
+                Assert.Contains("App.Runner", types.Nodes.Cast<TreeNode>().Select(node => node.Text));
+            }
+        }
+
+        [Fact]
         public void GridFollowsAssemblyDataList()
         {
             using (MainForm mainForm = new MainForm())

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 
@@ -8,6 +9,11 @@ namespace Cybelio.Depends4Net.Utils.Assemblies
     {
         Assembly assembly;
         AssemblyName assemblyName;
+
+        static AssemblyInfo()
+        {
+            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += currentDomain_ReflectionOnlyAssemblyResolve;
+        }
 
         public AssemblyInfo(string fileName)
             : this(Assembly.ReflectionOnlyLoadFrom(fileName))
@@ -57,6 +63,28 @@ namespace Cybelio.Depends4Net.Utils.Assemblies
             return referencedAssemblies;
         }
 
+        public string[] GetTypeNames()
+        {
+            Type[] types;
+            try
+            {
+                types = assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                types = e.Types;
+            }
+            List<string> typeNames = new List<string>();
+            foreach (Type type in types)
+            {
+                if (type != null)
+                {
+                    typeNames.Add(type.FullName);
+                }
+            }
+            return typeNames.ToArray();
+        }
+
         static Assembly resolve(AssemblyName name, Assembly requestingAssembly)
         {
             if (requestingAssembly != null)
@@ -78,6 +106,11 @@ namespace Cybelio.Depends4Net.Utils.Assemblies
             {
                 return null;
             }
+        }
+
+        static Assembly currentDomain_ReflectionOnlyAssemblyResolve(object sender, ResolveEventArgs args)
+        {
+            return resolve(new AssemblyName(args.Name), args.RequestingAssembly);
         }
     }
 }

@@ -30,6 +30,7 @@ namespace Cybelio.Depends4Net.Win.Nodes
         public override void BeforeExpand()
         {
             assembliesNode.CreateNodesForReferencedAssemblies();
+            typesNode.CreateNodesForTypes();
         }
 
     }
@@ -74,6 +75,22 @@ namespace Cybelio.Depends4Net.Win.Nodes
         public TypesNode()
             : base("Types")
         {
+        }
+
+        public void CreateNodesForTypes()
+        {
+            AssemblyNode parentAssemblyNode = Parent as AssemblyNode;
+            if (parentAssemblyNode != null)
+            {
+                AssemblyData assemblyData = parentAssemblyNode.Element as AssemblyData;
+                if (assemblyData != null && Nodes.Count == 0)
+                {
+                    foreach (TypeData typeData in assemblyData.Types)
+                    {
+                        Nodes.Add(new NamedNode(typeData));
+                    }
+                }
+            }
         }
     }
 }

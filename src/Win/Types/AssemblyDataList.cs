@@ -26,6 +26,12 @@ namespace Cybelio.Depends4Net.Win.Types
             Add(assemblyData);
             if (assemblyInfo.Found)
             {
+                foreach (string typeName in assemblyInfo.GetTypeNames())
+                {
+                    TypeData typeData = new TypeData();
+                    typeData.Name = typeName;
+                    assemblyData.Types.Add(typeData);
+                }
                 foreach (AssemblyInfo referencedAssembly in assemblyInfo.GetReferencedAssemblies())
                 {
                     assemblyData.ReferencedAssemblies.Add(add(referencedAssembly, assemblyData));

@@ -13,29 +13,23 @@ namespace Cybelio.Depends4Net.Tests
 {
     public class MainFormTests
     {
-        // App.dll references Lib.dll, Tool.exe (both beside it) and Missing.dll (not beside it, nor in the GAC).
+        // App.dll references Lib.dll and Tool.exe, beside it, and Missing.dll, which is neither beside it nor in the GAC.
         static readonly string folder = Path.Combine(Path.GetTempPath(), "Depends4Net.Tests." + Guid.NewGuid().ToString("N"));
-        static readonly string appPath = makeAssemblies();
-
-        static string makeAssemblies()
-        {
-            Directory.CreateDirectory(Path.Combine(folder, "missing"));
-            string lib = compile("Lib.dll", "namespace Lib { public class Animal { } }");
-            string tool = compile("Tool.exe", "namespace Tool { public class Program { static void Main() { } } }");
-            string missing = compile(Path.Combine("missing", "Missing.dll"), "namespace Missing { public class Thing { } }");
-            return compile("App.dll", "namespace App { public class Dog : Lib.Animal { } public class Box : Missing.Thing { } public class Runner : Tool.Program { } }", lib, tool, missing);
-        }
+        static readonly string appPath = compile("App.dll", "namespace App { public class Dog : Lib.Animal { } public class Box : Missing.Thing { } public class Runner : Tool.Program { } }",
+            compile("Lib.dll", "namespace Lib { public class Animal { } }"),
+            compile("Tool.exe", "namespace Tool { public class Program { static void Main() { } } }"),
+            compile("missing/Missing.dll", "namespace Missing { public class Thing { } }"));
 
         static string compile(string fileName, string source, params string[] references)
         {
             CompilerParameters parameters = new CompilerParameters(references, Path.Combine(folder, fileName));
             parameters.GenerateExecutable = fileName.EndsWith(".exe");
-            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
-            Assert.False(results.Errors.HasErrors);
+            Directory.CreateDirectory(Path.GetDirectoryName(parameters.OutputAssembly));
+            Assert.False(new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source).Errors.HasErrors);
             return parameters.OutputAssembly;
         }
 
-        static MainForm openMainForm(string fileName)
+        static MainForm open(string fileName)
         {
             MainForm mainForm = new MainForm();
             mainForm.Show();
@@ -48,6 +42,11 @@ namespace Cybelio.Depends4Net.Tests
             return mainForm.assemblyDataList.Items.Single(assemblyData => assemblyData.Name == name);
         }
 
+        static string[] texts(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().Select(node => node.Text).OrderBy(text => text, StringComparer.Ordinal).ToArray();
+        }
+
         [Fact]
         public void StartShowsMainWindowWithFileOpen()
         {
@@ -56,30 +55,28 @@ namespace Cybelio.Depends4Net.Tests
                 mainForm.Show();
                 Assert.Equal("Depends4Net", mainForm.Text);
                 Assert.True(mainForm.assemblyTreeView.Visible && mainForm.assemblyDataGridView.Visible);
-                ToolStripMenuItem file = (ToolStripMenuItem)mainForm.MainMenuStrip.Items[0];
-                Assert.Equal("&Open…", file.DropDownItems[0].Text);
+                Assert.Equal("&Open…", ((ToolStripMenuItem)mainForm.MainMenuStrip.Items[0]).DropDownItems[0].Text);
             }
         }
 
         [Fact]
         public void OpenLoadsAssemblyAndAllItReferencesOnce()
         {
-            using (MainForm mainForm = openMainForm(appPath))
+            using (MainForm mainForm = open(appPath))
             {
-                AssemblyData app = find(mainForm, "App");
-                Assert.Same(app, mainForm.assemblyDataList[0]);
-                Assert.Equal(new[] { "App", "Lib", "Tool", "Missing", "mscorlib" }.OrderBy(name => name), mainForm.assemblyDataList.Items.Select(assemblyData => assemblyData.Name).OrderBy(name => name));
+                AssemblyData app = mainForm.assemblyDataList.Items[0];
+                Assert.Equal(new[] { "App", "Lib", "Missing", "Tool", "mscorlib" }, mainForm.assemblyDataList.Items.Select(assemblyData => assemblyData.Name).OrderBy(name => name, StringComparer.Ordinal));
+                Assert.Equal(new[] { "App" }, texts(mainForm.assemblyTreeView.Nodes));
                 Assert.True(app.Found);
                 Assert.Null(app.FirstLoadedBy);
-                Assert.Equal(Path.Combine(folder, "Tool.exe"), find(mainForm, "Tool").Location);
                 Assert.Same(app, find(mainForm, "Lib").FirstLoadedBy);
-                Assert.False(find(mainForm, "Missing").Found);
                 Assert.Same(find(mainForm, "mscorlib"), find(mainForm, "Lib").ReferencedAssemblies.Single());
-                Assert.Equal("App", mainForm.assemblyTreeView.Nodes.Cast<TreeNode>().Single().Text);
+                Assert.Equal(Path.Combine(folder, "Tool.exe"), find(mainForm, "Tool").Location);
+                Assert.False(find(mainForm, "Missing").Found);
 
                 mainForm.OpenAssembly(Path.Combine(folder, "Lib.dll"));
                 Assert.Equal(new[] { "Lib", "mscorlib" }, mainForm.assemblyDataList.Items.Select(assemblyData => assemblyData.Name));
-                Assert.Equal("Lib", mainForm.assemblyTreeView.Nodes.Cast<TreeNode>().Single().Text);
+                Assert.Equal(new[] { "Lib" }, texts(mainForm.assemblyTreeView.Nodes));
             }
         }
 
@@ -97,30 +94,27 @@ namespace Cybelio.Depends4Net.Tests
         [Fact]
         public void ExpandingAssemblyNodeShowsReferencedAssemblies()
         {
-            using (MainForm mainForm = openMainForm(appPath))
+            using (MainForm mainForm = open(appPath))
             {
-                TreeNode root = mainForm.assemblyTreeView.Nodes[0];
-                root.Expand();
-                TreeNode referencedAssemblies = root.Nodes[0];
+                mainForm.assemblyTreeView.Nodes[0].Expand();
+                TreeNode referencedAssemblies = mainForm.assemblyTreeView.Nodes[0].Nodes[0];
                 Assert.Equal("Referenced Assemblies", referencedAssemblies.Text);
-                Assert.Equal(new[] { "Lib", "Missing", "Tool", "mscorlib" }, referencedAssemblies.Nodes.Cast<TreeNode>().Select(node => node.Text).OrderBy(name => name, StringComparer.Ordinal));
+                Assert.Equal(new[] { "Lib", "Missing", "Tool", "mscorlib" }, texts(referencedAssemblies.Nodes));
                 TreeNode lib = referencedAssemblies.Nodes.Cast<TreeNode>().Single(node => node.Text == "Lib");
                 lib.Expand();
-                Assert.Equal("mscorlib", lib.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
+                Assert.Equal(new[] { "mscorlib" }, texts(lib.Nodes[0].Nodes));
             }
         }
 
         [Fact]
         public void ExpandingAssemblyNodeShowsTypes()
         {
-            using (MainForm mainForm = openMainForm(appPath))
+            using (MainForm mainForm = open(appPath))
             {
-                TreeNode root = mainForm.assemblyTreeView.Nodes[0];
-                root.Expand();
-                TreeNode types = root.Nodes[1];
+                mainForm.assemblyTreeView.Nodes[0].Expand();
+                TreeNode types = mainForm.assemblyTreeView.Nodes[0].Nodes[1];
                 Assert.Equal("Types", types.Text);
-                Assert.Contains("App.Dog", types.Nodes.Cast<TreeNode>().Select(node => node.Text));
-                Assert.Contains("App.Runner", types.Nodes.Cast<TreeNode>().Select(node => node.Text));
+                Assert.Subset(texts(types.Nodes).ToHashSet(), new[] { "App.Dog", "App.Runner" }.ToHashSet());
             }
         }
 
@@ -131,7 +125,6 @@ namespace Cybelio.Depends4Net.Tests
             {
                 mainForm.Show();
                 AssemblyData lib = new AssemblyData();
-                lib.Name = "Lib";
                 AssemblyData app = new AssemblyData();
                 app.Name = "App";
                 mainForm.assemblyDataList.Add(lib);

@@ -15,7 +15,6 @@ namespace Cybelio.Depends4Net.Win
 
         void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -24,76 +23,31 @@ namespace Cybelio.Depends4Net.Win
             this.assemblyDataGridView = new System.Windows.Forms.DataGridView();
             this.assemblyDataList = new Cybelio.Depends4Net.Win.Types.AssemblyDataList();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
-            this.menuStrip.SuspendLayout();
-            this.splitContainer.Panel1.SuspendLayout();
-            this.splitContainer.Panel2.SuspendLayout();
-            this.splitContainer.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.assemblyDataGridView)).BeginInit();
-            this.SuspendLayout();
-            // 
-            // menuStrip
-            // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem});
-            this.menuStrip.Name = "menuStrip";
-            // 
-            // fileToolStripMenuItem
-            // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openToolStripMenuItem});
-            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Text = "&File";
-            // 
-            // openToolStripMenuItem
-            // 
-            this.openToolStripMenuItem.Name = "openToolStripMenuItem";
             this.openToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O;
             this.openToolStripMenuItem.Text = "&Open…";
             this.openToolStripMenuItem.Click += new System.EventHandler(this.openToolStripMenuItem_Click);
-            // 
-            // splitContainer
-            // 
             this.splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.splitContainer.Name = "splitContainer";
             this.splitContainer.Panel1.Controls.Add(this.assemblyTreeView);
             this.splitContainer.Panel2.Controls.Add(this.assemblyDataGridView);
             this.splitContainer.Size = new System.Drawing.Size(1000, 576);
             this.splitContainer.SplitterDistance = 300;
-            // 
-            // assemblyTreeView
-            // 
             this.assemblyTreeView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.assemblyTreeView.Name = "assemblyTreeView";
             this.assemblyTreeView.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.assemblyTreeView_BeforeExpand);
-            // 
-            // assemblyDataGridView
-            // 
             this.assemblyDataGridView.AllowUserToAddRows = false;
             this.assemblyDataGridView.DataSource = this.assemblyDataList;
             this.assemblyDataGridView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.assemblyDataGridView.Name = "assemblyDataGridView";
             this.assemblyDataGridView.ReadOnly = true;
-            // 
-            // openFileDialog
-            // 
             this.openFileDialog.Filter = "Assemblies (*.dll;*.exe)|*.dll;*.exe";
-            // 
-            // MainForm
-            // 
             this.ClientSize = new System.Drawing.Size(1000, 600);
             this.Controls.Add(this.splitContainer);
             this.Controls.Add(this.menuStrip);
             this.MainMenuStrip = this.menuStrip;
-            this.Name = "MainForm";
             this.Text = "Depends4Net";
-            this.menuStrip.ResumeLayout(false);
-            this.menuStrip.PerformLayout();
-            this.splitContainer.Panel1.ResumeLayout(false);
-            this.splitContainer.Panel2.ResumeLayout(false);
-            this.splitContainer.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.assemblyDataGridView)).EndInit();
-            this.ResumeLayout(false);
-            this.PerformLayout();
         }
 
         System.Windows.Forms.MenuStrip menuStrip;

@@ -2,17 +2,6 @@ namespace Cybelio.Depends4Net.Win
 {
     partial class MainForm
     {
-        System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         void InitializeComponent()
         {
             this.menuStrip = new System.Windows.Forms.MenuStrip();

@@ -12,8 +12,8 @@ namespace Cybelio.Depends4Net.Win.Nodes
             Initialize();
         }
 
-        public AssemblyNode(AssemblyData assemblyType)
-            : base(assemblyType)
+        public AssemblyNode(AssemblyData assemblyData)
+            : base(assemblyData)
         {
             Initialize();
         }
@@ -59,9 +59,9 @@ namespace Cybelio.Depends4Net.Win.Nodes
                 if (assemblyData != null && this.Nodes.Count == 0)
                 {
                     var referencedAssemblies = assemblyData.ReferencedAssemblies;
-                    foreach (var assemblyType in referencedAssemblies)
+                    foreach (var referencedAssembly in referencedAssemblies)
                     {
-                        AssemblyNode assemblyNode = new AssemblyNode( assemblyType );
+                        AssemblyNode assemblyNode = new AssemblyNode( referencedAssembly );
                         Nodes.Add(assemblyNode);
                     }
 

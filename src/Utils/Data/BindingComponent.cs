@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 namespace Cybelio.Depends4Net.Data
 {
-    public class BindingComponent<T> : Component, IBindingList, IList, ICollection, System.Collections.IEnumerable, ITypedList
+    public class BindingComponent<T> : Component, IBindingList, IList, ICollection, IEnumerable, ITypedList
     {
         BindingList<T> items;
 
@@ -120,7 +120,7 @@ namespace Cybelio.Depends4Net.Data
 
         public void Clear()
         {
-            ((IList)Items).Clear();
+            Items.Clear();
         }
 
         public bool Contains(object value)
@@ -155,7 +155,7 @@ namespace Cybelio.Depends4Net.Data
 
         public void RemoveAt(int index)
         {
-            ((IList)Items).RemoveAt(index);
+            Items.RemoveAt(index);
         }
 
         public object this[int index]
@@ -192,7 +192,7 @@ namespace Cybelio.Depends4Net.Data
 
         public IEnumerator GetEnumerator()
         {
-            return ((IList)Items).GetEnumerator();
+            return Items.GetEnumerator();
         }
 
         PropertyDescriptorCollection propertyDescriptorCollection;
